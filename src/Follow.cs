@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>The lawnmower.</summary>
+public class Follow : MonoBehaviour
+{
+    public static int nGridPosition;
+}
