@@ -421,7 +421,7 @@ public class Movement : MonoBehaviour {
 
 
             //upper left
-            if ((nGridPosition + GameData.nDirectionalValue [3]) % GameData.nSize >= 2) {
+            if ((nGridPosition + GameData.nDirectionalValue [0]) % GameData.nSize >= 2) {
                 nAdjacentGrid [8] = nGridPosition + GameData.nDirectionalValue [0] + GameData.nDirectionalValue [3];
                 nRecorder = nGridPosition + GameData.nDirectionalValue [3] + GameData.nDirectionalValue [0] / 2;
                 if (nRecorder >= 0 && nRecorder < GameData.nGrid.Length && GameData.nGrid [nRecorder] != -9) {

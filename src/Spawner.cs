@@ -86,13 +86,27 @@ public class Spawner : MonoBehaviour
         GameData.bAxe = false;
         nSteps = 0;
         GameData.nLevelComplete = -1;
+        SpriteController.ProcessAdjacentSpriteColor ();
 
         GameData.nGameState = 11;
         bSpawningCompleted = true;
     }
 
+    /// <summary>Counts the step and takes the item lying on the new cell.</summary>
     public void _PlayerMoved (MessagePlayerMoved msg) {
         nSteps++;
+        char cItem = cItems [msg.nGridPosition];
+        if (cItem == 'K') {
+            GameData.nKeys++;
+        } else if (cItem == 's') {
+            GameData.nSeeds++;
+        } else if (cItem == 'a') {
+            GameData.bAxe = true;
+        } else {
+            return;
+        }
+        cItems [msg.nGridPosition] = '\0';
+        new MessageGotOrUsedItem (cItem == 'K' ? "Key" : cItem == 's' ? "Seed" : "Axe");
     }
 
     static bool IsCellRow (string sRow) {
@@ -119,6 +133,9 @@ public class Spawner : MonoBehaviour
         tInstance [nSlot] = goTile.transform;
         spInstance [nSlot] = SpriteController.SM.AddSprite (goTile);
         spInstance [nSlot].frame = nTileCodes [nTile];
+        if (GameData.nNightMode != 0) {
+            spInstance [nSlot].color = SpriteController.cNight;
+        }
     }
 
     /// <summary>Puts the object on the cell at the 1-based column and cell row; returns its slot.</summary>

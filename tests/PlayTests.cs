@@ -98,4 +98,124 @@ public class PlayTests
         Assert.StartsWith (sWhere, sStatus);
         Assert.Contains ("facing " + sFacing, sStatus);
     }
+
+    static bool Lit (int nColumn, int nRow) {
+        return Spawner.spInstance [Slot (nColumn, nRow)].color.Equals (Color.white);
+    }
+
+    [Fact]
+    public void MowerAttachesCutsFollowsAndDetaches () {
+        Play (1, "up", "up");
+        Assert.Equal (1, GUIController.lawnmowerButton.state);
+        Scene.Frame ("space");
+        Assert.Equal (2, GUIController.lawnmowerButton.state);
+        Assert.Equal (1, GameData.nGrid [Slot (1, 2)]);
+        Scene.Frame ("right");
+        Assert.StartsWith ("player 2,2  mower 2,2  facing right  attached yes", Scene.Status ());
+        Assert.Equal (1, GameData.nGrid [Slot (2, 2)]);
+        Scene.Frame ("space");
+        Assert.Equal (1, GUIController.lawnmowerButton.state);
+        Scene.Frame ("right");
+        Assert.StartsWith ("player 3,2  mower 2,2  facing right  attached no", Scene.Status ());
+        Assert.Equal (0, GameData.nGrid [Slot (3, 2)]);
+        Assert.Equal (0, GUIController.lawnmowerButton.state);
+        Assert.True (GUIController.lawnmowerButton.disabled);
+        Assert.Contains ("attached yes", Play (1, "up", "up", "action 0"));
+        Assert.Equal (2, GUIController.lawnmowerButton.state);
+    }
+
+    [Fact]
+    public void SeedIsPickedUpAndPlantedOnMud () {
+        int nPlanted = PlayerPrefs.GetInt ("Seeds Planted");
+        Play (7, "right", "right", "space");
+        Assert.Equal (3, GameData.nGrid [Slot (3, 4)]);
+        Scene.Frame ("right");
+        Assert.Contains ("seeds 1", Scene.Status ());
+        Scene.Frame ("left");
+        Scene.Frame ("space");
+        Assert.Contains ("seeds 0", Scene.Status ());
+        Assert.Equal (0, GameData.nGrid [Slot (3, 4)]);
+        Assert.Equal (nPlanted + 1, PlayerPrefs.GetInt ("Seeds Planted"));
+    }
+
+    [Fact]
+    public void AxeChopsTheTreeInFrontButNoRock () {
+        int nChopped = PlayerPrefs.GetInt ("Trees Chopped");
+        Play (1, "up", "up", "right", "up", "space");
+        Assert.Equal (-1, GameData.nGrid [Slot (2, 1)]);
+        GameData.bAxe = true;
+        Scene.Frame ("space");
+        Assert.Equal (0, GameData.nGrid [Slot (2, 1)]);
+        Assert.Equal (nChopped + 1, PlayerPrefs.GetInt ("Trees Chopped"));
+        Play (1, "right", "right", "right", "up");
+        GameData.bAxe = true;
+        Scene.Frame ("space");
+        Assert.Equal (-1, GameData.nGrid [Slot (4, 3)]);
+    }
+
+    [Fact]
+    public void LockedGateOpensWithAKeyAndOpenGatesPassBothWays () {
+        int nOpened = PlayerPrefs.GetInt ("Gates Opened");
+        Assert.StartsWith ("player 7,7", Play (5, "right", "right"));
+        Assert.Equal (-4, GameData.nGrid [Slot (7, 7) + 1]);
+        Assert.StartsWith ("player 1,4", Play (5, "right left left left left left left left up up up".Split (' ')));
+        Assert.Contains ("keys 1", Scene.Status ());
+        foreach (string sLine in "down down down right right right right right right right right".Split (' ')) {
+            Scene.Frame (sLine);
+        }
+        Assert.StartsWith ("player 8,7", Scene.Status ());
+        Assert.Contains ("keys 0", Scene.Status ());
+        Assert.Equal (nOpened + 2, PlayerPrefs.GetInt ("Gates Opened"));
+    }
+
+    [Theory]
+    [InlineData (5, 3, 7, 3, true)]     // '\' from its right
+    [InlineData (5, 2, 7, 1, false)]
+    [InlineData (5, 9, 4, 2, true)]     // 'v' from above
+    [InlineData (5, 9, 5, 0, false)]
+    [InlineData (6, 9, 7, 0, true)]     // '^' from below
+    [InlineData (6, 9, 6, 2, false)]
+    [InlineData (6, 2, 1, 1, true)]     // '/' from its left
+    [InlineData (6, 3, 1, 3, false)]
+    public void OneWayGateOpensOnlyFromItsOpenSide (int nLevel, int nColumn, int nRow, int nDirection, bool bOpens) {
+        Play (nLevel);
+        Movement.nGridPosition = Slot (nColumn, nRow);
+        new MessageSwipeMovement (GameData.nDirectionalValue [nDirection]);
+        Assert.Equal (bOpens ? -9 : -5, GameData.nGrid [Slot (nColumn, nRow) + GameData.nDirectionalValue [nDirection] / 2]);
+        Assert.Equal (Slot (nColumn, nRow), Movement.nGridPosition);
+    }
+
+    [Theory]
+    [InlineData (28, "gold")]
+    [InlineData (29, "silver")]
+    [InlineData (40, "bronze")]
+    [InlineData (41, "no medal")]
+    public void LastCutEndsTheLevelWithTheMedalOfItsSteps (int nSteps, string sMedal) {
+        string[] sPath = "up up space right right right right right right right down left left down right right left left left left left left left up right".Split (' ');
+        Play (1, sPath);
+        Assert.Contains ("tall grass 1  complete no", Scene.Status ());
+        Spawner.nSteps = nSteps - 1;
+        Scene.Frame ("right");
+        Assert.EndsWith ("tall grass 0  complete " + sMedal, Scene.Status ());
+        Scene.Frame ("left");
+        Assert.StartsWith ("player 3,3", Scene.Status ());
+    }
+
+    [Fact]
+    public void NightLightsOnlyTheListedTilesAroundThePlayer () {
+        Scene.Build (1, true, false);
+        Assert.True (Lit (1, 3));
+        Assert.False (Lit (3, 4));
+        Scene.Frame ("right");
+        Assert.True (Lit (3, 4));
+        Assert.True (Lit (1, 3));   // the upper-left diagonal from the second column
+        for (int nSlot = 0; nSlot < GameData.nGrid.Length; nSlot++) {
+            if (Spawner.spInstance [nSlot] != null) {
+                Assert.Equal (System.Array.IndexOf (SpriteController.nColorCleanUp, nSlot) >= 0, Spawner.spInstance [nSlot].color.Equals (Color.white));
+            }
+        }
+        Scene.Build (1, true, true);
+        Assert.True (Lit (3, 4));
+        Assert.False (Lit (4, 4));
+    }
 }
