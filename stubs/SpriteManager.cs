@@ -9,7 +9,7 @@ public class SpriteManager : MonoBehaviour
 
     public Sprite AddSprite (GameObject client)
     {
-        Sprite sprite = new Sprite { client = client };
+        Sprite sprite = new Sprite ();
         sprites.Add (sprite);
         return sprite;
     }
@@ -23,7 +23,6 @@ public class SpriteManager : MonoBehaviour
 
 public class Sprite
 {
-    public GameObject client;
     public int drawLayer;
     public Color color = Color.white;
     public int frame;
