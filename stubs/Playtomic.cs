@@ -1,12 +1,8 @@
-// Stand-in for the Playtomic analytics service: it keeps the metric names it is given, in order,
-// and sends nothing.
-using System.Collections.Generic;
-
+// Stand-in for the Playtomic analytics service: nothing is sent.
 namespace Playtomic
 {
     public static class Log
     {
-        public static readonly List<string> metrics = new List<string> ();
-        public static void CustomMetric (string name) { metrics.Add (name); }
+        public static void CustomMetric (string name) { }
     }
 }

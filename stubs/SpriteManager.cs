@@ -1,23 +1,17 @@
-// Stand-in for the sprite manager the game draws its tiles with: it makes one Sprite for an object
-// and keeps its draw layer, colour and frame; nothing is drawn (the start prints the board instead).
-using System.Collections.Generic;
+// Stand-in for the sprite manager the game draws its tiles with: it makes one Sprite for an object,
+// which keeps its draw layer, colour and frame; nothing is drawn (the start prints the board instead).
 using UnityEngine;
 
 public class SpriteManager : MonoBehaviour
 {
-    public readonly List<Sprite> sprites = new List<Sprite> ();
-
     public Sprite AddSprite (GameObject client)
     {
-        Sprite sprite = new Sprite ();
-        sprites.Add (sprite);
-        return sprite;
+        return new Sprite ();
     }
 
-    /// <summary>Lower draw layers are drawn first.</summary>
+    /// <summary>Nothing is drawn, so there is no drawing order to keep.</summary>
     public void SortDrawingOrder ()
     {
-        sprites.Sort ((a, b) => a.drawLayer.CompareTo (b.drawLayer));
     }
 }
 
