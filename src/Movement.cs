@@ -82,7 +82,7 @@ public class Movement : MonoBehaviour {
         if (GameData.nGameState == 11 && Time.timeScale > 0 && GameData.nLevelComplete == -1) {
 
             //check for w/e way the player decides to go
-            if (nButtonDirection == GameData.nDirectionalValue [1] && nGridPosition + GameData.nDirectionalValue [1] < Mathf.Pow (GameData.nSize, 2) && GameData.nGrid [nGridPosition + GameData.nDirectionalValue [1]] != -9) { //right
+            if (nButtonDirection == GameData.nDirectionalValue [1] && nGridPosition % GameData.nSize + GameData.nDirectionalValue [1] < GameData.nSize && GameData.nGrid [nGridPosition + GameData.nDirectionalValue [1]] != -9) { //right
                 nDirectionVector = GameData.nDirectionalValue [1];
             } else if (nButtonDirection == GameData.nDirectionalValue [3] && nGridPosition % GameData.nSize + GameData.nDirectionalValue [3] >= 0 && GameData.nGrid [nGridPosition + GameData.nDirectionalValue [3]] != -9) { //left
                 nDirectionVector = GameData.nDirectionalValue [3];
@@ -434,7 +434,7 @@ public class Movement : MonoBehaviour {
             }
 
             //upper right
-            if ((nGridPosition + GameData.nDirectionalValue [1]) % GameData.nSize < Mathf.Pow (GameData.nSize, 2)) {
+            if (nGridPosition + GameData.nDirectionalValue [0] >= 0 && nGridPosition % GameData.nSize <= GameData.nSize - 3) {
                 nAdjacentGrid [9] = nGridPosition + GameData.nDirectionalValue [0] + GameData.nDirectionalValue [1];
                 nRecorder = nGridPosition + GameData.nDirectionalValue [0] + GameData.nDirectionalValue [1] / 2;
                 if (nRecorder >= 0 && nRecorder < GameData.nGrid.Length && GameData.nGrid [nRecorder] != -9) {

@@ -214,6 +214,12 @@ public class PlayTests
                 Assert.Equal (System.Array.IndexOf (SpriteController.nColorCleanUp, nSlot) >= 0, Spawner.spInstance [nSlot].color.Equals (Color.white));
             }
         }
+        Movement.nGridPosition = Slot (3, 1);   // the top row
+        Movement.GetAdjacentGrid ();
+        Assert.Equal (-1, Movement.nAdjacentGrid [9]);
+        Movement.nGridPosition = Slot (8, 2);   // the last column
+        Movement.GetAdjacentGrid ();
+        Assert.Equal (-1, Movement.nAdjacentGrid [9]);
         Scene.Build (1, true, true);
         Assert.True (Lit (3, 4));
         Assert.False (Lit (4, 4));
