@@ -40,8 +40,8 @@ public class LevelData : MonoBehaviour
         // token can be one character or two, such as OK or Os, so a reader must split on spaces
         // rather than read fixed columns. The backslash tiles are written as "\\" in C#, which
         // gives one backslash in the string.
-        LevelData.sLevelString = string.Empty
-            + "<Level><level1></level1><Row>o X o o o o X x</Row><Row>- - - - - - - -</Row><Row>O O O O O O O O</Row><Row>O O O x x O O O</Row><Row>O O O O O O O O</Row><Gold>28</Gold><Silver>32</Silver><Bronze>40</Bronze><LC>1</LC><LR>2</LR><PC>1</PC><PR>4</PR></Level>"
+        LevelData.sLevelString =
+            "<Level><level1></level1><Row>o X o o o o X x</Row><Row>- - - - - - - -</Row><Row>O O O O O O O O</Row><Row>O O O x x O O O</Row><Row>O O O O O O O O</Row><Gold>28</Gold><Silver>32</Silver><Bronze>40</Bronze><LC>1</LC><LR>2</LR><PC>1</PC><PR>4</PR></Level>"
             + "<Level><level2></level2><Row>O O O O O|O OK O O O</Row><Row>O O O O O|O O O O O</Row><Row>. - - - - - - - . .</Row><Row>O O O OLO x O O O O</Row><Row>O O O O|O O O O O O</Row><Row>- - - -</Row><Row>O O O O O O O O x x</Row><Gold>46</Gold><Silver>50</Silver><Bronze>60</Bronze><LC>1</LC><LR>5</LR><PC>1</PC><PR>5</PR></Level>"
             + "<Level><level3></level3><Row>m X m m m</Row><Row>. - - - -</Row><Row>m|O OK O O</Row><Row>m|O O O O</Row><Row>m|O O O O</Row><Row>. L - - -</Row><Row>m|O x O O O OK O O O</Row><Row>m|O O O O O O O O O</Row><Row>x|O O x O O O O O O</Row><Row>. . . . . . - L - -</Row><Row>. . . . . . O O O O</Row><Row>. . . . . . O O O O</Row><Row>. . . . . . O O O O</Row><Gold>68</Gold><Silver>74</Silver><Bronze>82</Bronze><LC>5</LC><LR>2</LR><PC>2</PC><PR>7</PR></Level>"
             + "<Level><level4></level4><Row>m m m m o</Row><Row>. - - - - - - - -</Row><Row>m|m m m O O O m O</Row><Row>m|m m m O m O m O</Row><Row>m|x m m O m O m O</Row><Row>. - - - L</Row><Row>o|O O O O m O m O</Row><Row>o|O O OK O m O O O</Row><Gold>37</Gold><Silver>43</Silver><Bronze>50</Bronze><LC>9</LC><LR>2</LR><PC>2</PC><PR>2</PR></Level>"

@@ -218,14 +218,14 @@ public class Movement : MonoBehaviour {
     /// </summary>
     public static void LawnmowerUIButton(){
         if (bMoveMower == true) {
-            ((UITouchableSprite)GUIController.lawnmowerButton).disabled = false;
+            GUIController.lawnmowerButton.disabled = false;
             GUIController.lawnmowerButton.state = 2;
         } else if(nGridPosition == Follow.nGridPosition){
-            ((UITouchableSprite)GUIController.lawnmowerButton).disabled = false;
+            GUIController.lawnmowerButton.disabled = false;
             GUIController.lawnmowerButton.state = 1;
         } else {
             GUIController.lawnmowerButton.state = 0;
-            ((UITouchableSprite)GUIController.lawnmowerButton).disabled = true;
+            GUIController.lawnmowerButton.disabled = true;
         }
     }
 

@@ -9,7 +9,7 @@ public class MusicController : MonoBehaviour
 	public AudioClip NewMusic;
 
 	public void Awake() {
-		GameObject musicContainer = GameObject.Find("Title Music");
+		GameObject.Find("Title Music");
 	
 	}
 }
