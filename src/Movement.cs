@@ -257,7 +257,7 @@ public class Movement : MonoBehaviour {
     public void DoAction(int nAction){
         // The cell in front of the player is one facing offset away. It is range-checked only in
         // the tree branch before indexing.
-        int nDiggingDown = nGridPosition + nFacingDirection;
+        int nFacingGrid = nGridPosition + nFacingDirection;
         
         // Action 0 toggles the mower, 1 plants a seed and 2 chops a tree. Action 2 is tested
         // separately from the if/else chain above.
@@ -293,8 +293,8 @@ public class Movement : MonoBehaviour {
         
         // Chopping requires the axe, an in-range cell holding -1, and a spawned instance tagged
         // Tree. Other objects stored as -1 are left alone.
-        if (nAction == 2 && GameData.bAxe && nDiggingDown < GameData.nGrid.Length && nDiggingDown >= 0 && GameData.nGrid [nDiggingDown] == -1 && Spawner.tInstance [nDiggingDown].tag == "Tree") {
-            new MessageChangeSpriteUV (nDiggingDown, 0);
+        if (nAction == 2 && GameData.bAxe && nFacingGrid < GameData.nGrid.Length && nFacingGrid >= 0 && GameData.nGrid [nFacingGrid] == -1 && Spawner.tInstance [nFacingGrid].tag == "Tree") {
+            new MessageChangeSpriteUV (nFacingGrid, 0);
             Playtomic.Log.CustomMetric ("Trees Chopped");
             PlayerPrefs.SetInt ("Trees Chopped", PlayerPrefs.GetInt ("Trees Chopped") + 1);
         }
@@ -305,11 +305,11 @@ public class Movement : MonoBehaviour {
     //planting a seed on his grass space, or toggling the lawnmower
     public void DoSpacebar(){
         
-        int nDiggingDown = nGridPosition + nFacingDirection;
+        int nFacingGrid = nGridPosition + nFacingDirection;
         
-        if (GameData.bAxe && nDiggingDown < GameData.nGrid.Length && nDiggingDown >= 0 && GameData.nGrid [nDiggingDown] == -1) { //if the player has the axe and the grid value of the position he's looking at is a tree...
-            if (Spawner.tInstance [nDiggingDown].tag == "Tree") { // Delete tree from both grid and tag
-                new MessageChangeSpriteUV (nDiggingDown, 0);
+        if (GameData.bAxe && nFacingGrid < GameData.nGrid.Length && nFacingGrid >= 0 && GameData.nGrid [nFacingGrid] == -1) { //if the player has the axe and the grid value of the position he's looking at is a tree...
+            if (Spawner.tInstance [nFacingGrid].tag == "Tree") { // Delete tree from both grid and tag
+                new MessageChangeSpriteUV (nFacingGrid, 0);
                 Playtomic.Log.CustomMetric ("Trees Chopped");
                 PlayerPrefs.SetInt ("Trees Chopped", PlayerPrefs.GetInt ("Trees Chopped") + 1);
             }
@@ -339,7 +339,7 @@ public class Movement : MonoBehaviour {
         if(GameData.nGrid[nGridPosition + msg.nDirectionVector/2] == -5){
             int nNewDir = Functions.FacingToDirection(msg.nDirectionVector);
             // Reads the facing stored on the gate's BehaviorGrass component.
-            // Functions.FacingToDirection is assumed to map to the same 0-3 scale.
+            // Functions.FacingToDirection maps to the same 0-3 scale.
             int nOldDir = ((BehaviorGrass)Spawner.tInstance[nGridPosition + msg.nDirectionVector/2].GetComponent(typeof(BehaviorGrass))).nDirection;
 
             // A one-way gate opens only when the player approaches from the side opposite its
